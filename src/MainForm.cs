@@ -143,11 +143,11 @@ public sealed class MainForm : Form
         autoScrollItem.Checked = AppSettings.autoScroll;
         switch (AppSettings.frameRate)
         {
-            case DisplayMode.Preset1: frameRateItem1.Checked = true; break;
-            case DisplayMode.Preset2: frameRateItem2.Checked = true; break;
-            case DisplayMode.Preset3: frameRateItem3.Checked = true; break;
-            case DisplayMode.Preset4: frameRateItem4.Checked = true; break;
-            case DisplayMode.Preset5: frameRateItem5.Checked = true; break;
+            case DisplayMode.NTSC24: frameRateItem1.Checked = true; break;
+            case DisplayMode.NTSC24p: frameRateItem2.Checked = true; break;
+            case DisplayMode.StudioFilm: frameRateItem3.Checked = true; break;
+            case DisplayMode.PAL: frameRateItem4.Checked = true; break;
+            case DisplayMode.NTSCInterlaced: frameRateItem5.Checked = true; break;
         }
         confirmOnExitItem.Checked = AppSettings.confirmOnExit;
         // Menu tooltips and the shared ToolTip follow the same setting, AppSettings.confirmOnExit.
@@ -1279,35 +1279,35 @@ public sealed class MainForm : Form
     {
         frameRateItem2.Checked = frameRateItem3.Checked = frameRateItem4.Checked = frameRateItem5.Checked = false;
         frameRateItem1.Checked = true;
-        AppSettings.frameRate = DisplayMode.Preset1;
+        AppSettings.frameRate = DisplayMode.NTSC24;
     }
 
     private void FrameRateItem2_Click(object sender, EventArgs e)
     {
         frameRateItem1.Checked = frameRateItem3.Checked = frameRateItem4.Checked = frameRateItem5.Checked = false;
         frameRateItem2.Checked = true;
-        AppSettings.frameRate = DisplayMode.Preset2;
+        AppSettings.frameRate = DisplayMode.NTSC24p;
     }
 
     private void FrameRateItem3_Click(object sender, EventArgs e)
     {
         frameRateItem1.Checked = frameRateItem2.Checked = frameRateItem4.Checked = frameRateItem5.Checked = false;
         frameRateItem3.Checked = true;
-        AppSettings.frameRate = DisplayMode.Preset3;
+        AppSettings.frameRate = DisplayMode.StudioFilm;
     }
 
     private void FrameRateItem4_Click(object sender, EventArgs e)
     {
         frameRateItem1.Checked = frameRateItem2.Checked = frameRateItem3.Checked = frameRateItem5.Checked = false;
         frameRateItem4.Checked = true;
-        AppSettings.frameRate = DisplayMode.Preset4;
+        AppSettings.frameRate = DisplayMode.PAL;
     }
 
     private void FrameRateItem5_Click(object sender, EventArgs e)
     {
         frameRateItem1.Checked = frameRateItem2.Checked = frameRateItem3.Checked = frameRateItem4.Checked = false;
         frameRateItem5.Checked = true;
-        AppSettings.frameRate = DisplayMode.Preset5;
+        AppSettings.frameRate = DisplayMode.NTSCInterlaced;
     }
 
     private void ConfirmOnExitItem_Click(object sender, EventArgs e)
