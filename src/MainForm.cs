@@ -325,7 +325,7 @@ public sealed class MainForm : Form
                                 {
                                     List<string> block = null;
                                     block = new List<string>();
-                                    while (!reader.EndOfStream && reader.Peek() != Convert.ToInt32('\r')) block.Add(reader.ReadLine());
+                                    while (!reader.EndOfStream && reader.Peek() != Convert.ToInt32('\r') && reader.Peek() != Convert.ToInt32('\n')) block.Add(reader.ReadLine());
 
                                     if (block.Count > 0)
                                     {
