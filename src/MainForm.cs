@@ -902,7 +902,7 @@ public sealed class MainForm : Form
                     time = decimal.Zero;
                     if (seconds < 59) seconds++;
                     else if (minutes < 59) { seconds = 0; minutes++; }
-                    else { minutes = 0; hours++; }
+                    else { seconds = 0; minutes = 0; hours++; }
                 }
             }
             else
@@ -961,7 +961,7 @@ public sealed class MainForm : Form
                     time = decimal.Zero;
                     if (seconds < 59) seconds++;
                     else if (minutes < 59) { seconds = 0; minutes++; }
-                    else { minutes = 0; hours++; }
+                    else { seconds = 0; minutes = 0; hours++; }
                 }
             }
             else
@@ -1495,7 +1495,7 @@ public sealed class MainForm : Form
                     {
                         ApplyEdit(EditKind.ShiftLater, first - firstLineTime, decimal.Zero);
 
-                        if (last < (lastLineTime -= (first - firstLineTime)))
+                        if (last < (lastLineTime += (first - firstLineTime)))
                         {
                             CompressRange(lastLineTime - last, firstIndex, lastIndex);
                         }
