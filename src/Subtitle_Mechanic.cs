@@ -601,10 +601,11 @@ internal sealed class SubtitleDocument
 
                 SubtitleText = CurrentItem.GetText();
 
-                StrippedText = SubtitleText.Replace("[b]", HTML_Code).Replace("[/b]", HTML_Code).Replace("[i]", HTML_Code).Replace("[/i]", HTML_Code).Replace("[u]", HTML_Code).Replace("[/u]", HTML_Code).Replace("[U]", HTML_Code);
+                StrippedText = SubtitleText.Replace("[b]", HTML_Code).Replace("[/b]", HTML_Code).Replace("[i]", HTML_Code).Replace("[/i]", HTML_Code).Replace("[u]", HTML_Code).Replace("[/u]", HTML_Code).Replace("[U]", HTML_Code).Replace("</font>", HTML_Code);
 
-                // Each "<font" tag is removed up to the first '>' found at least 10 characters
-                // after its start. A line needs that closing '>' for the Remove count to be valid.
+                // Each closing "</font>" tag is dropped above, and each "<font" tag is removed up
+                // to the first '>' found at least 10 characters after its start. A line needs that
+                // closing '>' for the Remove count to be valid.
                 while ((Index = StrippedText.IndexOf("<font")) != -1)
                 {
                     StrippedText = StrippedText.Remove(Index, StrippedText.IndexOf('>', Index + 10) + 1 - Index);
