@@ -1511,6 +1511,8 @@ public sealed class MainForm : Form
                     }
                     else
                     {
+                        // The boxes and the stored times are rebuilt from the rolled-back lines.
+                        UpdateTimeBoxes();
                         ShowValidationError(StringResources.GetString(2025301966) + validationError);
                     }
                 }
