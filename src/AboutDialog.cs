@@ -13,9 +13,10 @@ public sealed partial class AboutDialog: Form
     // Heading font is the message box font two points larger.
     Font fn = new Font(Font.FontFamily.Name, Font.SizeInPoints + 2);
     // Bold only when the family has it, since asking for a missing style throws.
-    if (fn.FontFamily.IsStyleAvailable(FontStyle.Bold)) fn = new Font(fn, FontStyle.Bold);
-    // Both labels share one Font instance.
+    if (fn.FontFamily.IsStyleAvailable(FontStyle.Bold)) using (Font regular = fn) fn = new Font(regular, FontStyle.Bold);
+    // Both labels share one Font instance, released with the dialog.
     lblThis.Font = lblWeb.Font = fn;
+    Disposed += (s, e) => fn.Dispose();
   }
 
   // Focus the main panel
