@@ -37,7 +37,7 @@ public sealed class JobTests : FormTest
   [Fact]
   public void OpenShowsTheLinesAndTheChosenLinesTimes()
   {
-    string path = Write("a.srt", ThreeLines);
+    string path = Write("a.srt", ThreeLines.Replace("Second", "<font color=\"#ff0000\">Second</font>"));
     Ui.Answer(Ui.PickFile(path));
     Ui.Click(form, "OpenItem_Click");
 
@@ -160,6 +160,12 @@ public sealed class JobTests : FormTest
   public void SyncPutsTheChosenLinesOnTheTypedTimes()
   {
     Load(Write("a.srt", ThreeLines));
+    // A rejected sync leaves nothing behind for the next one.
+    Field<NumericUpDown>("firstSecondsBox").Value = 2;
+    Field<NumericUpDown>("lastSecondsBox").Value = 3;
+    Ui.Click(form, "SyncButton_Click");
+    Assert.Equal(1000, Start(0));
+
     Field<NumericUpDown>("firstSecondsBox").Value = 2;
     Field<NumericUpDown>("lastSecondsBox").Value = 15;
     Ui.Click(form, "SyncButton_Click");
