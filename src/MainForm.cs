@@ -45,8 +45,8 @@ public sealed class MainForm : Form
     private ToolStripMenuItem openItem;
     private ToolStripMenuItem saveAsItem;
     private ToolStripMenuItem encodingItem;
-    private ToolStripMenuItem showLineNumbersItem;
-    private ToolStripMenuItem autoScrollItem;
+    private ToolStripMenuItem autoSaveItem;
+    private ToolStripMenuItem backupOnOpenItem;
     private ToolStripSeparator optionsSeparator1;
     private ComboBox lastLineBox;
     private ComboBox firstLineBox;
@@ -62,7 +62,7 @@ public sealed class MainForm : Form
     private ToolStripMenuItem redoItem;
     private ToolStripMenuItem rescaleItem;
     private ToolStripSeparator optionsSeparator2;
-    private ToolStripMenuItem confirmOnExitItem;
+    private ToolStripMenuItem toolTipsItem;
     private Label firstHoursLabel;
     private Label firstMinutesLabel;
     private Label firstSecondsLabel;
@@ -83,7 +83,7 @@ public sealed class MainForm : Form
     private ToolStripMenuItem copyItem;
     private Timer loadTimer;
     private ToolStripMenuItem frameRateItem1;
-    private ToolStripMenuItem playOnSelectItem;
+    private ToolStripMenuItem shiftToolsItem;
     private NumericUpDown firstHoursBox;
     private NumericUpDown firstMinutesBox;
     private NumericUpDown firstSecondsBox;
@@ -120,15 +120,15 @@ public sealed class MainForm : Form
         Font = SystemFonts.MessageBoxFont;
 
         Bounds = AppSettings.windowBounds;
-        // AppSettings.keepOnTop stores whether the window was maximized at the last close.
-        if (AppSettings.keepOnTop) WindowState = FormWindowState.Maximized;
+        // AppSettings.windowMaximized stores whether the window was maximized at the last close.
+        if (AppSettings.windowMaximized) WindowState = FormWindowState.Maximized;
 
         ToolStripProfessionalRenderer renderer = new ToolStripProfessionalRenderer(new GrayColorTable());
         menuStrip.Renderer = renderer;
         encodingMenu.Renderer = renderer;
         gridMenu.Renderer = renderer;
 
-        autoScrollItem.ToolTipText = StringResources.GetString(2025303131) + AppSettings.cacheDirectory;
+        backupOnOpenItem.ToolTipText = StringResources.GetString(2025303131) + AppSettings.backupDirectory;
         openDialog.InitialDirectory = Application.StartupPath;
 
         foreach (ToolStripItem item in fileMenu.DropDownItems) item.ForeColor = Color.Black;
@@ -139,8 +139,8 @@ public sealed class MainForm : Form
 
         UpdateShiftLabel();
 
-        showLineNumbersItem.Checked = AppSettings.showLineNumbers;
-        autoScrollItem.Checked = AppSettings.autoScroll;
+        autoSaveItem.Checked = AppSettings.autoSave;
+        backupOnOpenItem.Checked = AppSettings.backupOnOpen;
         switch (AppSettings.frameRate)
         {
             case DisplayMode.NTSC24: frameRateItem1.Checked = true; break;
@@ -149,10 +149,10 @@ public sealed class MainForm : Form
             case DisplayMode.PAL: frameRateItem4.Checked = true; break;
             case DisplayMode.NTSCInterlaced: frameRateItem5.Checked = true; break;
         }
-        confirmOnExitItem.Checked = AppSettings.confirmOnExit;
-        // Menu tooltips and the shared ToolTip follow the same setting, AppSettings.confirmOnExit.
-        menuStrip.ShowItemToolTips = toolTip.Active = AppSettings.confirmOnExit;
-        playOnSelectItem.Checked = AppSettings.playOnSelect;
+        toolTipsItem.Checked = AppSettings.showToolTips;
+        // Menu tooltips and the shared ToolTip follow the same setting, AppSettings.showToolTips.
+        menuStrip.ShowItemToolTips = toolTip.Active = AppSettings.showToolTips;
+        shiftToolsItem.Checked = AppSettings.showShiftTools;
     }
 
     #endregion Initialization
@@ -178,7 +178,7 @@ public sealed class MainForm : Form
         // Settings are saved on every close. The busy notice is only informational and does not
         // keep the form open.
         e.Cancel = true;
-        AppSettings.keepOnTop = (WindowState == FormWindowState.Maximized);
+        AppSettings.windowMaximized = (WindowState == FormWindowState.Maximized);
         if (WindowState == FormWindowState.Normal) AppSettings.windowBounds = Bounds; else AppSettings.windowBounds = RestoreBounds;
         AppSettings.SaveSettings();
         if (busy) MessageBox.Show(StringResources.GetString(2025303193), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -567,21 +567,21 @@ public sealed class MainForm : Form
                     return;
                 }
 
-                if (AppSettings.autoScroll)
+                if (AppSettings.backupOnOpen)
                 {
                     try
                     {
-                        // The backup goes into the cache folder when AppSettings.autoScroll is
+                        // The backup goes into the backup folder when AppSettings.backupOnOpen is
                         // set. A name clash gets a counter starting at 2, raised until the file
                         // name is free. A failure is only reported and does not stop the load.
-                        if (!Directory.Exists(AppSettings.cacheDirectory)) Directory.CreateDirectory(AppSettings.cacheDirectory);
+                        if (!Directory.Exists(AppSettings.backupDirectory)) Directory.CreateDirectory(AppSettings.backupDirectory);
 
                         string backupPath;
                         string name = Path.GetFileNameWithoutExtension(filePath), extension = Path.GetExtension(filePath);
 
-                        if (File.Exists(backupPath = AppSettings.cacheDirectory + name + extension))
+                        if (File.Exists(backupPath = AppSettings.backupDirectory + name + extension))
                         {
-                            string basePath = AppSettings.cacheDirectory + name;
+                            string basePath = AppSettings.backupDirectory + name;
                             int number = 2;
                             while (File.Exists(basePath + StringResources.GetString(2025300917) + number + StringResources.GetString(2025300908) + extension)) number++;
                             File.Copy(filePath, basePath + StringResources.GetString(2025300917) + number + StringResources.GetString(2025300908) + extension);
@@ -598,8 +598,8 @@ public sealed class MainForm : Form
                 }
 
                 // A file that needed repair is rewritten at once, in its own format, when
-                // AppSettings.showLineNumbers is set.
-                if (repaired && AppSettings.showLineNumbers) SaveFile(filePath, document.Format);
+                // AppSettings.autoSave is set.
+                if (repaired && AppSettings.autoSave) SaveFile(filePath, document.Format);
             }
 
             FillLineLists();
@@ -789,7 +789,7 @@ public sealed class MainForm : Form
             // Only a valid session is recorded, auto-saved and shown. A rejected one is rolled
             // back from the snapshot and leaves appliedEdits unchanged.
             appliedEdits.AddRange(pendingEdits);
-            if (AppSettings.showLineNumbers) SaveFile(filePath, document.Format);
+            if (AppSettings.autoSave) SaveFile(filePath, document.Format);
             RefreshGrid(false);
             UpdateTimeBoxes();
         }
@@ -1062,8 +1062,8 @@ public sealed class MainForm : Form
 
     private void UpdateShiftControls()
     {
-        shiftModeItem.Visible = shiftBackItem.Visible = shiftForwardItem.Visible = millisecondsTrackBar.Visible = trackSeparator3.Visible = secondsTrackBar.Visible = trackSeparator2.Visible = minutesTrackBar.Visible = trackSeparator1.Visible = AppSettings.playOnSelect;
-        if (AppSettings.playOnSelect) aboutItem.Alignment = ToolStripItemAlignment.Left;
+        shiftModeItem.Visible = shiftBackItem.Visible = shiftForwardItem.Visible = millisecondsTrackBar.Visible = trackSeparator3.Visible = secondsTrackBar.Visible = trackSeparator2.Visible = minutesTrackBar.Visible = trackSeparator1.Visible = AppSettings.showShiftTools;
+        if (AppSettings.showShiftTools) aboutItem.Alignment = ToolStripItemAlignment.Left;
         else aboutItem.Alignment = ToolStripItemAlignment.Right;
     }
 
@@ -1159,7 +1159,7 @@ public sealed class MainForm : Form
 
                 Application.DoEvents();
                 document.ResetTimes();
-                if (AppSettings.showLineNumbers) SaveFile(filePath, document.Format);
+                if (AppSettings.autoSave) SaveFile(filePath, document.Format);
                 RefreshGrid(false);
                 appliedEdits = null; appliedEdits = new List<TimedItem>();
                 UpdateTimeBoxes();
@@ -1271,9 +1271,9 @@ public sealed class MainForm : Form
         (e.ClickedItem as ToolStripMenuItem).Checked = true;
     }
 
-    private void ShowLineNumbersItem_Click(object sender, EventArgs e) => AppSettings.showLineNumbers = showLineNumbersItem.Checked = !showLineNumbersItem.Checked;
+    private void AutoSaveItem_Click(object sender, EventArgs e) => AppSettings.autoSave = autoSaveItem.Checked = !autoSaveItem.Checked;
 
-    private void AutoScrollItem_Click(object sender, EventArgs e) => AppSettings.autoScroll = autoScrollItem.Checked = !autoScrollItem.Checked;
+    private void BackupOnOpenItem_Click(object sender, EventArgs e) => AppSettings.backupOnOpen = backupOnOpenItem.Checked = !backupOnOpenItem.Checked;
 
     private void FrameRateItem1_Click(object sender, EventArgs e)
     {
@@ -1310,15 +1310,15 @@ public sealed class MainForm : Form
         AppSettings.frameRate = DisplayMode.NTSCInterlaced;
     }
 
-    private void ConfirmOnExitItem_Click(object sender, EventArgs e)
+    private void ToolTipsItem_Click(object sender, EventArgs e)
     {
-        AppSettings.confirmOnExit = confirmOnExitItem.Checked = !confirmOnExitItem.Checked;
-        menuStrip.ShowItemToolTips = toolTip.Active = AppSettings.confirmOnExit;
+        AppSettings.showToolTips = toolTipsItem.Checked = !toolTipsItem.Checked;
+        menuStrip.ShowItemToolTips = toolTip.Active = AppSettings.showToolTips;
     }
 
-    private void PlayOnSelectItem_Click(object sender, EventArgs e)
+    private void ShiftToolsItem_Click(object sender, EventArgs e)
     {
-        AppSettings.playOnSelect = playOnSelectItem.Checked = !playOnSelectItem.Checked;
+        AppSettings.showShiftTools = shiftToolsItem.Checked = !shiftToolsItem.Checked;
         UpdateShiftControls();
     }
 
@@ -1638,7 +1638,7 @@ public sealed class MainForm : Form
                     else lastLineBox.SelectedItem = lastItem;
                 }
 
-                if (AppSettings.showLineNumbers)
+                if (AppSettings.autoSave)
                 {
                     busy = true;
                     SaveFile(filePath, document.Format);
@@ -1730,7 +1730,7 @@ public sealed class MainForm : Form
 
             // The file is written once after the whole editing run, and only if some line actually
             // changed.
-            if (changed && AppSettings.showLineNumbers)
+            if (changed && AppSettings.autoSave)
             {
                 busy = true;
                 SaveFile(filePath, document.Format);
@@ -1776,8 +1776,8 @@ public sealed class MainForm : Form
         this.redoItem = new ToolStripMenuItem();
         this.rescaleItem = new ToolStripMenuItem();
         this.optionsMenu = new ToolStripMenuItem();
-        this.showLineNumbersItem = new ToolStripMenuItem();
-        this.autoScrollItem = new ToolStripMenuItem();
+        this.autoSaveItem = new ToolStripMenuItem();
+        this.backupOnOpenItem = new ToolStripMenuItem();
         this.optionsSeparator1 = new ToolStripSeparator();
         this.encodingItem = new ToolStripMenuItem();
         this.encodingMenu = new ContextMenuStrip(this.components);
@@ -1788,8 +1788,8 @@ public sealed class MainForm : Form
         this.frameRateItem4 = new ToolStripMenuItem();
         this.frameRateItem5 = new ToolStripMenuItem();
         this.optionsSeparator2 = new ToolStripSeparator();
-        this.confirmOnExitItem = new ToolStripMenuItem();
-        this.playOnSelectItem = new ToolStripMenuItem();
+        this.toolTipsItem = new ToolStripMenuItem();
+        this.shiftToolsItem = new ToolStripMenuItem();
         this.aboutItem = new ToolStripMenuItem();
         this.shiftForwardItem = new ToolStripMenuItem();
         this.shiftBackItem = new ToolStripMenuItem();
@@ -1962,7 +1962,7 @@ public sealed class MainForm : Form
         // 
         // optionsMenu
         // 
-        this.optionsMenu.DropDownItems.AddRange(new ToolStripItem[] { this.showLineNumbersItem, this.autoScrollItem, this.optionsSeparator1, this.encodingItem, this.frameRateMenu, this.optionsSeparator2, this.confirmOnExitItem, this.playOnSelectItem });
+        this.optionsMenu.DropDownItems.AddRange(new ToolStripItem[] { this.autoSaveItem, this.backupOnOpenItem, this.optionsSeparator1, this.encodingItem, this.frameRateMenu, this.optionsSeparator2, this.toolTipsItem, this.shiftToolsItem });
         this.optionsMenu.Image = AppResources.GetBitmap12();
         this.optionsMenu.ImageScaling = ToolStripItemImageScaling.None;
         this.optionsMenu.Name = StringResources.GetString(2025301019);
@@ -1971,20 +1971,20 @@ public sealed class MainForm : Form
         this.optionsMenu.TextImageRelation = TextImageRelation.ImageAboveText;
         this.optionsMenu.DropDownOpened += new EventHandler(this.OptionsMenu_DropDownOpened);
         // 
-        // showLineNumbersItem
+        // autoSaveItem
         // 
-        this.showLineNumbersItem.Name = StringResources.GetString(2025301112);
-        this.showLineNumbersItem.Size = new Size(180, 22);
-        this.showLineNumbersItem.Text = StringResources.GetString(2025301098);
-        this.showLineNumbersItem.ToolTipText = StringResources.GetString(2025301082);
-        this.showLineNumbersItem.Click += new EventHandler(this.ShowLineNumbersItem_Click);
+        this.autoSaveItem.Name = StringResources.GetString(2025301112);
+        this.autoSaveItem.Size = new Size(180, 22);
+        this.autoSaveItem.Text = StringResources.GetString(2025301098);
+        this.autoSaveItem.ToolTipText = StringResources.GetString(2025301082);
+        this.autoSaveItem.Click += new EventHandler(this.AutoSaveItem_Click);
         // 
-        // autoScrollItem
+        // backupOnOpenItem
         // 
-        this.autoScrollItem.Name = StringResources.GetString(2025301162);
-        this.autoScrollItem.Size = new Size(180, 22);
-        this.autoScrollItem.Text = StringResources.GetString(2025301142);
-        this.autoScrollItem.Click += new EventHandler(this.AutoScrollItem_Click);
+        this.backupOnOpenItem.Name = StringResources.GetString(2025301162);
+        this.backupOnOpenItem.Size = new Size(180, 22);
+        this.backupOnOpenItem.Text = StringResources.GetString(2025301142);
+        this.backupOnOpenItem.Click += new EventHandler(this.BackupOnOpenItem_Click);
         // 
         // optionsSeparator1
         // 
@@ -2052,21 +2052,21 @@ public sealed class MainForm : Form
         this.optionsSeparator2.Name = StringResources.GetString(2025306948);
         this.optionsSeparator2.Size = new Size(177, 6);
         // 
-        // confirmOnExitItem
+        // toolTipsItem
         // 
-        this.confirmOnExitItem.Name = StringResources.GetString(2025307065);
-        this.confirmOnExitItem.Size = new Size(180, 22);
-        this.confirmOnExitItem.Text = StringResources.GetString(2025307051);
-        this.confirmOnExitItem.ToolTipText = StringResources.GetString(2025307035);
-        this.confirmOnExitItem.Click += new EventHandler(this.ConfirmOnExitItem_Click);
+        this.toolTipsItem.Name = StringResources.GetString(2025307065);
+        this.toolTipsItem.Size = new Size(180, 22);
+        this.toolTipsItem.Text = StringResources.GetString(2025307051);
+        this.toolTipsItem.ToolTipText = StringResources.GetString(2025307035);
+        this.toolTipsItem.Click += new EventHandler(this.ToolTipsItem_Click);
         // 
-        // playOnSelectItem
+        // shiftToolsItem
         // 
-        this.playOnSelectItem.Name = StringResources.GetString(2025307099);
-        this.playOnSelectItem.Size = new Size(180, 22);
-        this.playOnSelectItem.Text = StringResources.GetString(2025307076);
-        this.playOnSelectItem.ToolTipText = StringResources.GetString(2025306670);
-        this.playOnSelectItem.Click += new EventHandler(this.PlayOnSelectItem_Click);
+        this.shiftToolsItem.Name = StringResources.GetString(2025307099);
+        this.shiftToolsItem.Size = new Size(180, 22);
+        this.shiftToolsItem.Text = StringResources.GetString(2025307076);
+        this.shiftToolsItem.ToolTipText = StringResources.GetString(2025306670);
+        this.shiftToolsItem.Click += new EventHandler(this.ShiftToolsItem_Click);
         // 
         // aboutItem
         // 

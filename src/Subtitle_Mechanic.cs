@@ -296,7 +296,7 @@ internal static class AppSettings
     public static string directorySeparator = Path.DirectorySeparatorChar.ToString();
     public static string appDirectory = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + AppSettings.directorySeparator;
     public static string settingsDirectory = appDirectory + "Config" + AppSettings.directorySeparator;
-    public static string cacheDirectory = appDirectory + "Log" + AppSettings.directorySeparator;
+    public static string backupDirectory = appDirectory + "Log" + AppSettings.directorySeparator;
     /// <summary>
     /// Read as milliseconds, this is 99:59:59,999, the largest value FormatTime's two-digit hour
     /// field shows cleanly.
@@ -305,13 +305,13 @@ internal static class AppSettings
     public static decimal timeEpsilon = 0.0001M;
     public static StringComparison textComparison = StringComparison.OrdinalIgnoreCase;
     public static Rectangle clientBounds;
-    public static bool showLineNumbers = true;
-    public static bool autoScroll = true;
-    public static bool confirmOnExit = true;
-    public static bool playOnSelect = false;
+    public static bool autoSave = true;
+    public static bool backupOnOpen = true;
+    public static bool showToolTips = true;
+    public static bool showShiftTools = false;
     public static DisplayMode frameRate = DisplayMode.NTSC24;
     public static Encoding encoding = Encoding.Default;
-    public static bool keepOnTop = false;
+    public static bool windowMaximized = false;
     public static Rectangle windowBounds = new Rectangle(200, 100, 600, 394);
 
     /// <summary>
@@ -328,9 +328,9 @@ internal static class AppSettings
 
             using (BinaryWriter SettingsFileWriter = new BinaryWriter(new FileStream(AppSettings.settingsDirectory + Application.ProductName + ".Settings", FileMode.Create, FileAccess.Write, FileShare.None)))
             {
-                // BitArray.CopyTo packs the first value into the lowest bit, so bit 0 is keepOnTop
-                // and bit 4 is playOnSelect. Five flags fit in the one byte.
-                BitArray StoreValues = new BitArray(new bool[] { AppSettings.keepOnTop, AppSettings.showLineNumbers, AppSettings.autoScroll, AppSettings.confirmOnExit, AppSettings.playOnSelect });
+                // BitArray.CopyTo packs the first value into the lowest bit, so bit 0 is
+                // windowMaximized and bit 4 is showShiftTools. Five flags fit in the one byte.
+                BitArray StoreValues = new BitArray(new bool[] { AppSettings.windowMaximized, AppSettings.autoSave, AppSettings.backupOnOpen, AppSettings.showToolTips, AppSettings.showShiftTools });
                 byte[] Buffer = new byte[1];
                 StoreValues.CopyTo(Buffer, 0);
                 SettingsFileWriter.Write(Buffer);
@@ -374,11 +374,11 @@ internal static class AppSettings
                         // Bit indexes here must match the order of the bool array in SaveSettings.
                         BitArray StoreValues = new BitArray(SettingsFileReader.ReadBytes(1));
 
-                        AppSettings.keepOnTop = StoreValues[0];
-                        AppSettings.showLineNumbers = StoreValues[1];
-                        AppSettings.autoScroll = StoreValues[2];
-                        AppSettings.confirmOnExit = StoreValues[3];
-                        AppSettings.playOnSelect = StoreValues[4];
+                        AppSettings.windowMaximized = StoreValues[0];
+                        AppSettings.autoSave = StoreValues[1];
+                        AppSettings.backupOnOpen = StoreValues[2];
+                        AppSettings.showToolTips = StoreValues[3];
+                        AppSettings.showShiftTools = StoreValues[4];
 
                         // C# evaluates the arguments left to right, which matches the X, Y, width,
                         // height write order.

@@ -12,8 +12,8 @@ public sealed class JobTests : FormTest
   [Fact]
   public void StartReadsTheSavedSettings()
   {
-    AppSettings.autoScroll = AppSettings.playOnSelect = true;
-    AppSettings.confirmOnExit = false;
+    AppSettings.backupOnOpen = AppSettings.showShiftTools = true;
+    AppSettings.showToolTips = false;
     AppSettings.frameRate = DisplayMode.PAL;
     AppSettings.windowBounds = new Rectangle(30, 40, 700, 500);
     AppSettings.SaveSettings();
@@ -25,10 +25,10 @@ public sealed class JobTests : FormTest
     form.Show();
 
     Assert.Equal(new Rectangle(30, 40, 700, 500), form.Bounds);
-    Assert.False(Field<ToolStripMenuItem>("showLineNumbersItem").Checked);
-    Assert.True(Field<ToolStripMenuItem>("autoScrollItem").Checked);
-    Assert.False(Field<ToolStripMenuItem>("confirmOnExitItem").Checked);
-    Assert.True(Field<ToolStripMenuItem>("playOnSelectItem").Checked);
+    Assert.False(Field<ToolStripMenuItem>("autoSaveItem").Checked);
+    Assert.True(Field<ToolStripMenuItem>("backupOnOpenItem").Checked);
+    Assert.False(Field<ToolStripMenuItem>("toolTipsItem").Checked);
+    Assert.True(Field<ToolStripMenuItem>("shiftToolsItem").Checked);
     Assert.True(Field<ToolStripMenuItem>("frameRateItem4").Checked);
     Assert.False(Field<ToolStripMenuItem>("frameRateItem1").Checked);
     Assert.True(Field<TrackBar>("secondsTrackBar").Visible);
@@ -94,13 +94,13 @@ public sealed class JobTests : FormTest
   [Fact]
   public void OpenKeepsANumberedBackup()
   {
-    AppSettings.autoScroll = true;
+    AppSettings.backupOnOpen = true;
     string path = Write("a.srt", ThreeLines);
     Load(path);
     Load(path);
 
-    Assert.Equal(File.ReadAllText(path), File.ReadAllText(AppSettings.cacheDirectory + "a.srt"));
-    Assert.True(File.Exists(AppSettings.cacheDirectory + "a" + StringResources.GetString(2025300917) + 2 + StringResources.GetString(2025300908) + ".srt"));
+    Assert.Equal(File.ReadAllText(path), File.ReadAllText(AppSettings.backupDirectory + "a.srt"));
+    Assert.True(File.Exists(AppSettings.backupDirectory + "a" + StringResources.GetString(2025300917) + 2 + StringResources.GetString(2025300908) + ".srt"));
   }
 
   [Fact]
@@ -125,9 +125,9 @@ public sealed class JobTests : FormTest
   [Fact]
   public void ShiftMovesEveryLineAndAutoSaves()
   {
-    AppSettings.showLineNumbers = true;
+    AppSettings.autoSave = true;
     Load(Write("a.srt", ThreeLines));
-    Ui.Click(form, "PlayOnSelectItem_Click");
+    Ui.Click(form, "ShiftToolsItem_Click");
     Assert.True(Field<ToolStripMenuItem>("shiftForwardItem").Visible);
     SetShift(1, 2, 500);
 
@@ -267,14 +267,14 @@ public sealed class JobTests : FormTest
   [Fact]
   public void OptionsToggleTheirSettings()
   {
-    Ui.Click(form, "ShowLineNumbersItem_Click");
-    Ui.Click(form, "AutoScrollItem_Click");
-    Ui.Click(form, "ConfirmOnExitItem_Click");
-    Ui.Click(form, "PlayOnSelectItem_Click");
+    Ui.Click(form, "AutoSaveItem_Click");
+    Ui.Click(form, "BackupOnOpenItem_Click");
+    Ui.Click(form, "ToolTipsItem_Click");
+    Ui.Click(form, "ShiftToolsItem_Click");
     Ui.Click(form, "FrameRateItem5_Click");
 
-    Assert.True(AppSettings.showLineNumbers && AppSettings.autoScroll && AppSettings.playOnSelect);
-    Assert.False(AppSettings.confirmOnExit || Field<ToolTip>("toolTip").Active || Field<MenuStrip>("menuStrip").ShowItemToolTips);
+    Assert.True(AppSettings.autoSave && AppSettings.backupOnOpen && AppSettings.showShiftTools);
+    Assert.False(AppSettings.showToolTips || Field<ToolTip>("toolTip").Active || Field<MenuStrip>("menuStrip").ShowItemToolTips);
     Assert.True(Field<TrackBar>("minutesTrackBar").Visible);
     Assert.Equal(DisplayMode.NTSCInterlaced, AppSettings.frameRate);
     Assert.False(Field<ToolStripMenuItem>("frameRateItem1").Checked);
@@ -297,14 +297,14 @@ public sealed class JobTests : FormTest
   [Fact]
   public void ExitWritesTheSettingsForTheNextStart()
   {
-    Ui.Click(form, "PlayOnSelectItem_Click");
+    Ui.Click(form, "ShiftToolsItem_Click");
     Ui.Click(form, "FrameRateItem3_Click");
     Rectangle bounds = form.Bounds;
     Ui.Click(form, "ExitItem_Click");
     ResetSettings();
 
     Ui.Invoke(typeof(AppSettings), null, "LoadSettings");
-    Assert.True(AppSettings.playOnSelect);
+    Assert.True(AppSettings.showShiftTools);
     Assert.Equal(DisplayMode.StudioFilm, AppSettings.frameRate);
     Assert.Equal(bounds, AppSettings.windowBounds);
   }

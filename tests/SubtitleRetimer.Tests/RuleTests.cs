@@ -50,7 +50,7 @@ public sealed class RuleTests : FormTest
   [Fact]
   public void SubRipTimesOutOfRangeGoToRepairAndOkDropsThem()
   {
-    AppSettings.showLineNumbers = true;
+    AppSettings.autoSave = true;
     List<string> repaired = new List<string>();
     Action<Form> drop = dialog => { repaired.Add(Ui.Get<TextBox>(dialog, "textBox").Text); dialog.DialogResult = DialogResult.OK; };
     Ui.Answer(drop, drop, drop);
@@ -76,7 +76,7 @@ public sealed class RuleTests : FormTest
   public void MicroDvdKeepsLabelLinesAndRecomputesFramesOnSave()
   {
     AppSettings.frameRate = DisplayMode.PAL;
-    AppSettings.showLineNumbers = true;
+    AppSettings.autoSave = true;
     Ui.Answer(dialog => { SetText(dialog, "textBox", "{175}{200}Fixed"); dialog.DialogResult = DialogResult.Retry; });
     Load(Write("a.sub", "{DEFAULT}{}{Y:b}\n{25}{50}One\n{100}{150}Two|Line\nx\n"));
     Assert.Equal("Two Line", Grid.Rows[1].Cells[2].Value);
@@ -190,7 +190,7 @@ public sealed class RuleTests : FormTest
   [Fact]
   public void StartsMaximizedWhenClosedMaximized()
   {
-    AppSettings.keepOnTop = true;
+    AppSettings.windowMaximized = true;
     form.Dispose();
     form = new MainForm();
 

@@ -88,7 +88,7 @@ public abstract class FormTest : IDisposable
   protected FormTest()
   {
     AppSettings.settingsDirectory = folder + "Config" + Path.DirectorySeparatorChar;
-    AppSettings.cacheDirectory = folder + "Log" + Path.DirectorySeparatorChar;
+    AppSettings.backupDirectory = folder + "Log" + Path.DirectorySeparatorChar;
     ResetSettings();
     form = new MainForm();
     form.Show();
@@ -107,8 +107,8 @@ public abstract class FormTest : IDisposable
 
   protected static void ResetSettings()
   {
-    AppSettings.keepOnTop = AppSettings.playOnSelect = AppSettings.showLineNumbers = AppSettings.autoScroll = false;
-    AppSettings.confirmOnExit = true;
+    AppSettings.windowMaximized = AppSettings.showShiftTools = AppSettings.autoSave = AppSettings.backupOnOpen = false;
+    AppSettings.showToolTips = true;
     AppSettings.frameRate = DisplayMode.NTSC24;
     AppSettings.encoding = Encoding.Default;
     AppSettings.windowBounds = new Rectangle(200, 100, 600, 394);
