@@ -400,39 +400,38 @@ internal static class AppSettings
     }
 
     /// <summary>
-    /// Despite the parameter name, the divisors treat the input as milliseconds. For example,
-    /// 3723456.6 gives 1 h, 2 min, 3 s, and 456.6 rounded to 457, which formats as "01:02:03,457".
-    /// Zero or negative input gives "00:00:00,000".
+    /// For example, 3723456.6 ms gives 1 h, 2 min, 3 s, and 456.6 rounded to 457, which formats as
+    /// "01:02:03,457". Zero or negative input gives "00:00:00,000".
     /// </summary>
-    public static string FormatTime(decimal TimeInSeconds)
+    public static string FormatTime(decimal TimeInMilliseconds)
     {
         int Hour = 0, Minute = 0, Second = 0;
 
-        if (TimeInSeconds > 0)
+        if (TimeInMilliseconds > 0)
         {
-            while (TimeInSeconds - 3600000M >= 0)
+            while (TimeInMilliseconds - 3600000M >= 0)
             {
-                TimeInSeconds = TimeInSeconds - 3600000M;
+                TimeInMilliseconds = TimeInMilliseconds - 3600000M;
                 Hour++;
             }
 
-            while (TimeInSeconds - 60000M >= 0)
+            while (TimeInMilliseconds - 60000M >= 0)
             {
-                TimeInSeconds = TimeInSeconds - 60000M;
+                TimeInMilliseconds = TimeInMilliseconds - 60000M;
                 Minute++;
             }
 
-            while (TimeInSeconds - 1000M >= 0)
+            while (TimeInMilliseconds - 1000M >= 0)
             {
-                TimeInSeconds = TimeInSeconds - 1000M;
+                TimeInMilliseconds = TimeInMilliseconds - 1000M;
                 Second++;
             }
 
             // A remainder of 999.5 or more rounds to 1000. That is carried into seconds, then
             // minutes, then hours, so 59999.7 becomes "00:01:00,000" instead of showing ",1000".
-            if ((TimeInSeconds = decimal.Round(TimeInSeconds, 0)) == 1000)
+            if ((TimeInMilliseconds = decimal.Round(TimeInMilliseconds, 0)) == 1000)
             {
-                TimeInSeconds = 0;
+                TimeInMilliseconds = 0;
 
                 if (Second < 59)
                 {
@@ -456,10 +455,10 @@ internal static class AppSettings
         }
         else
         {
-            TimeInSeconds = 0;
+            TimeInMilliseconds = 0;
         }
 
-        return Hour.ToString("00") + ":" + Minute.ToString("00") + ":" + Second.ToString("00") + "," + TimeInSeconds.ToString("000");
+        return Hour.ToString("00") + ":" + Minute.ToString("00") + ":" + Second.ToString("00") + "," + TimeInMilliseconds.ToString("000");
     }
     /// <summary>
     /// Settings load before MainForm is built, so the form starts with the saved values.
@@ -579,9 +578,9 @@ internal sealed class SubtitleDocument
     /// This is the inverse of AddScaledLine: at 0.025, 1000 ms gives "25", and the result is
     /// rounded to a whole frame.
     /// </summary>
-    public String ToFrameNumber(decimal TimeInSeconds)
+    public String ToFrameNumber(decimal TimeInMilliseconds)
     {
-        return decimal.Round(TimeInSeconds * this.frameRate, 0).ToString();
+        return decimal.Round(TimeInMilliseconds * this.frameRate, 0).ToString();
     }
 
     /// <summary>
@@ -667,27 +666,27 @@ internal sealed class SubtitleDocument
     /// Only Lines change. StartTimes and EndTimes keep their values, and ResetTimes still restores
     /// the loaded times.
     /// </summary>
-    public void ShiftEarlier(decimal TimeInSeconds)
+    public void ShiftEarlier(decimal TimeInMilliseconds)
     {
         for (int Index = 0; Index < this.Count; Index++)
         {
             SubtitleLine MyLine = this.Lines[Index];
-            MyLine.SetStartTime(MyLine.GetStartTime() - TimeInSeconds);
+            MyLine.SetStartTime(MyLine.GetStartTime() - TimeInMilliseconds);
 
             MyLine = this.Lines[Index];
-            MyLine.SetEndTime(MyLine.GetEndTime() - TimeInSeconds);
+            MyLine.SetEndTime(MyLine.GetEndTime() - TimeInMilliseconds);
         }
     }
 
-    public void ShiftLater(decimal TimeInSeconds)
+    public void ShiftLater(decimal TimeInMilliseconds)
     {
         for (int Index = 0; Index < this.Count; Index++)
         {
             SubtitleLine MyLine = this.Lines[Index];
-            MyLine.SetStartTime(MyLine.GetStartTime() + TimeInSeconds);
+            MyLine.SetStartTime(MyLine.GetStartTime() + TimeInMilliseconds);
 
             MyLine = this.Lines[Index];
-            MyLine.SetEndTime(MyLine.GetEndTime() + TimeInSeconds);
+            MyLine.SetEndTime(MyLine.GetEndTime() + TimeInMilliseconds);
         }
     }
 
