@@ -1183,7 +1183,7 @@ public sealed class MainForm : Form
                 BeginEditSession(StringResources.GetString(2025300296));
                 // Replays the edits recorded for the previously loaded file, with the same
                 // arguments, as one session that can be rolled back.
-                foreach (TimedItem edit in previousEdits) ApplyEdit(edit.GetItem(), edit.GetStart(), edit.GetDuration());
+                foreach (TimedItem edit in previousEdits) ApplyEdit(edit.GetKind(), edit.GetFirstValue(), edit.GetSecondValue());
                 if (ValidateSubtitles()) statusLabel.Text = StringResources.GetString(2025300373) + fileName;
                 else ShowValidationError(StringResources.GetString(2025300454) + validationError);
             }

@@ -183,42 +183,42 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
 /// </summary>
 internal sealed class TimedItem
 {
-    private EditKind PrimaryTimeType;
-    private decimal PrimaryTimeValue;
-    private decimal SecondaryTimeValue;
+    private EditKind Kind;
+    private decimal FirstValue;
+    private decimal SecondValue;
 
-    public TimedItem(EditKind PrimaryTimeType_Input, decimal PrimaryTimeValue_Input, decimal SecondaryTimeValue_Input)
+    public TimedItem(EditKind Kind_Input, decimal FirstValue_Input, decimal SecondValue_Input)
     {
-        this.PrimaryTimeType = PrimaryTimeType_Input;
-        this.PrimaryTimeValue = PrimaryTimeValue_Input;
-        this.SecondaryTimeValue = SecondaryTimeValue_Input;
-    }
-
-    public EditKind GetItem()
-    {
-        return this.PrimaryTimeType;
-    }
-    private void SetItem(EditKind value)
-    {
-        this.PrimaryTimeType = value;
+        this.Kind = Kind_Input;
+        this.FirstValue = FirstValue_Input;
+        this.SecondValue = SecondValue_Input;
     }
 
-    public decimal GetStart()
+    public EditKind GetKind()
     {
-        return this.PrimaryTimeValue;
+        return this.Kind;
     }
-    private void SetStart(decimal value)
+    private void SetKind(EditKind value)
     {
-        this.PrimaryTimeValue = value;
+        this.Kind = value;
     }
 
-    public decimal GetDuration()
+    public decimal GetFirstValue()
     {
-        return this.SecondaryTimeValue;
+        return this.FirstValue;
     }
-    private void SetDuration(decimal value)
+    private void SetFirstValue(decimal value)
     {
-        this.SecondaryTimeValue = value;
+        this.FirstValue = value;
+    }
+
+    public decimal GetSecondValue()
+    {
+        return this.SecondValue;
+    }
+    private void SetSecondValue(decimal value)
+    {
+        this.SecondValue = value;
     }
 }
 /// <summary>
@@ -230,7 +230,7 @@ internal sealed class SubtitleLine
     private decimal _TimeOn;
     private decimal _TimeOff;
     private string _Text;
-    private string _TextWithFormatting;
+    private string _Note;
 
     public SubtitleLine(decimal TimeOn, decimal TimeOff, string Text)
     {
@@ -244,12 +244,12 @@ internal sealed class SubtitleLine
     /// The fourth argument is stored as the note, which GetNote returns. The three-argument
     /// constructor stores an empty note instead.
     /// </summary>
-    public SubtitleLine(decimal TimeOn, decimal TimeOff, string Text, string TextWithFormatting)
+    public SubtitleLine(decimal TimeOn, decimal TimeOff, string Text, string Note)
     {
         this.SetStartTime(TimeOn);
         this.SetEndTime(TimeOff);
         this.SetText(Text);
-        this.SetNote(TextWithFormatting);
+        this.SetNote(Note);
     }
 
     public decimal GetStartTime()
@@ -281,11 +281,11 @@ internal sealed class SubtitleLine
 
     public string GetNote()
     {
-        return this._TextWithFormatting;
+        return this._Note;
     }
     public void SetNote(string value)
     {
-        this._TextWithFormatting = value;
+        this._Note = value;
     }
 }
 internal static class AppSettings
@@ -533,9 +533,9 @@ internal sealed class SubtitleDocument
         this.EndTimes.Add(TimeOff);
     }
 
-    public void AddLineWithNote(UInt32 TimeOn, UInt32 TimeOff, String Text, String TextWithFormatting)
+    public void AddLineWithNote(UInt32 TimeOn, UInt32 TimeOff, String Text, String Note)
     {
-        this.Lines.Add(new SubtitleLine(TimeOn, TimeOff, Text, TextWithFormatting));
+        this.Lines.Add(new SubtitleLine(TimeOn, TimeOff, Text, Note));
 
         this.Count++;
 
