@@ -1210,13 +1210,13 @@ public sealed class MainForm : Form
                         {
                             // Both entries are parsed and divided by 1000 before being handed to
                             // the rescale.
-                            decimal source = decimal.Parse(dialog.GetValueText()) / new decimal(1000);
-                            decimal target = decimal.Parse(dialog.GetUnitText()) / new decimal(1000);
+                            decimal source = decimal.Parse(dialog.GetFromText()) / new decimal(1000);
+                            decimal target = decimal.Parse(dialog.GetToText()) / new decimal(1000);
                             if (source > decimal.Zero && target > decimal.Zero)
                             {
                                 BeginEditSession(StringResources.GetString(2025299997));
                                 ApplyEdit(EditKind.Rescale, source, target);
-                                if (ValidateSubtitles()) statusLabel.Text = StringResources.GetString(2025300088) + dialog.GetValueText() + StringResources.GetString(2025300061) + dialog.GetUnitText() + StringResources.GetString(2025300054) + fileName;
+                                if (ValidateSubtitles()) statusLabel.Text = StringResources.GetString(2025300088) + dialog.GetFromText() + StringResources.GetString(2025300061) + dialog.GetToText() + StringResources.GetString(2025300054) + fileName;
                                 else ShowValidationError(StringResources.GetString(2025300036) + validationError);
                             }
                             else

@@ -12,13 +12,13 @@ using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 
 /// <summary>
-/// Dialog that collects a shift amount and two unit choices. It only exposes the raw trimmed texts,
+/// Dialog that collects a source and a target frame rate. It only exposes the raw trimmed texts,
 /// so parsing and validating them is left to the caller.
 /// </summary>
 public sealed class TimeInputDialog : System.Windows.Forms.Form
 {
     private IContainer components;
-    private DoubleBufferedFlowPanel PictureBox1;
+    private DoubleBufferedFlowPanel FlowPanel1;
     private Label Label1;
     private ComboBox ComboBox1;
     private Label Label2;
@@ -27,16 +27,16 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
     private Button Cancel_Button;
 
     /// <summary>
-    /// Shift_Init is scaled by 1000 before display, so 1.5 shows as "1500". The "0.########" format
-    /// drops trailing zeros and keeps up to eight decimals.
+    /// FrameRate_Init is scaled by 1000 before display, so 1.5 shows as "1500". The "0.########"
+    /// format drops trailing zeros and keeps up to eight decimals.
     /// </summary>
-    public TimeInputDialog(decimal Shift_Init)
+    public TimeInputDialog(decimal FrameRate_Init)
     {
         InitializeComponent();
 
         Icon = AppResources.GetAppIcon();
         Font = System.Drawing.SystemFonts.MessageBoxFont;
-        ComboBox1.Text = (Shift_Init * 1000).ToString("0.########");
+        ComboBox1.Text = (FrameRate_Init * 1000).ToString("0.########");
     }
 
     /// <summary>
@@ -59,15 +59,15 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
     /// </summary>
     private void TimeInputDialog_Shown(object sender, System.EventArgs e)
     {
-        PictureBox1.Focus();
+        FlowPanel1.Focus();
     }
 
-    public string GetValueText()
+    public string GetFromText()
     {
         return ComboBox1.Text.Trim();
     }
 
-    public string GetUnitText()
+    public string GetToText()
     {
         return ComboBox2.Text.Trim();
     }
@@ -81,28 +81,28 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
 
     private void InitializeComponent()
     {
-        PictureBox1 = new DoubleBufferedFlowPanel();
+        FlowPanel1 = new DoubleBufferedFlowPanel();
         Label1 = new Label();
         ComboBox1 = new ComboBox();
         Label2 = new Label();
         ComboBox2 = new ComboBox();
         OK_Button = new Button();
         Cancel_Button = new Button();
-        PictureBox1.SuspendLayout();
+        FlowPanel1.SuspendLayout();
         this.SuspendLayout();
-        PictureBox1.BackColor = System.Drawing.Color.Silver;
-        PictureBox1.Controls.Add(Label1);
-        PictureBox1.Controls.Add(ComboBox1);
-        PictureBox1.Controls.Add(Label2);
-        PictureBox1.Controls.Add(ComboBox2);
-        PictureBox1.Controls.Add(OK_Button);
-        PictureBox1.Controls.Add(Cancel_Button);
-        PictureBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-        PictureBox1.Location = new System.Drawing.Point(0, 1);
-        PictureBox1.Name = "PictureBox1";
-        PictureBox1.Padding = new System.Windows.Forms.Padding(35, 15, 0, 0);
-        PictureBox1.Size = new System.Drawing.Size(284, 131);
-        PictureBox1.TabIndex = 0;
+        FlowPanel1.BackColor = System.Drawing.Color.Silver;
+        FlowPanel1.Controls.Add(Label1);
+        FlowPanel1.Controls.Add(ComboBox1);
+        FlowPanel1.Controls.Add(Label2);
+        FlowPanel1.Controls.Add(ComboBox2);
+        FlowPanel1.Controls.Add(OK_Button);
+        FlowPanel1.Controls.Add(Cancel_Button);
+        FlowPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+        FlowPanel1.Location = new System.Drawing.Point(0, 1);
+        FlowPanel1.Name = "FlowPanel1";
+        FlowPanel1.Padding = new System.Windows.Forms.Padding(35, 15, 0, 0);
+        FlowPanel1.Size = new System.Drawing.Size(284, 131);
+        FlowPanel1.TabIndex = 0;
         Label1.AutoSize = true;
         Label1.Location = new System.Drawing.Point(50, 21);
         Label1.Margin = new System.Windows.Forms.Padding(15, 6, 3, 0);
@@ -111,7 +111,7 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
         Label1.TabIndex = 2;
         Label1.Text = "From";
         ComboBox1.BackColor = System.Drawing.Color.WhiteSmoke;
-        PictureBox1.SetFlowBreak(ComboBox1, true);
+        FlowPanel1.SetFlowBreak(ComboBox1, true);
         ComboBox1.Items.AddRange(new object[] {
             "Frame",
             "Hour",
@@ -130,7 +130,7 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
         Label2.TabIndex = 3;
         Label2.Text = "To";
         ComboBox2.BackColor = System.Drawing.Color.WhiteSmoke;
-        PictureBox1.SetFlowBreak(ComboBox2, true);
+        FlowPanel1.SetFlowBreak(ComboBox2, true);
         ComboBox2.Items.AddRange(new object[] {
             "Frame",
             "Hour",
@@ -161,19 +161,19 @@ public sealed class TimeInputDialog : System.Windows.Forms.Form
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.BackColor = System.Drawing.Color.DimGray;
         this.ClientSize = new System.Drawing.Size(284, 132);
-        this.Controls.Add(PictureBox1);
+        this.Controls.Add(FlowPanel1);
         this.ForeColor = System.Drawing.Color.Black;
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "SplashForm";
+        this.Name = "TimeInputDialog";
         this.Padding = new System.Windows.Forms.Padding(0, 1, 0, 0);
         this.ShowInTaskbar = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "Shift By...";
         this.Shown += new System.EventHandler(this.TimeInputDialog_Shown);
-        PictureBox1.ResumeLayout(false);
-        PictureBox1.PerformLayout();
+        FlowPanel1.ResumeLayout(false);
+        FlowPanel1.PerformLayout();
         this.ResumeLayout(false);
     }
 }
