@@ -111,7 +111,7 @@ sealed class DurationDialog : Form
         startSeconds.Value = (decimal)seconds;
         startMilliseconds.Value = remaining;
         // The baseline is rebuilt from the rounded parts, not taken from the line, so an untouched
-        // dialog compares equal in GetFirstDuration.
+        // dialog compares equal in GetStartTime.
         initialStart = (decimal)hours * new decimal(3600000) + (decimal)minutes * new decimal(60000) + (decimal)seconds * new decimal(1000) + remaining;
         remaining = line.GetEndTime();
         seconds = minutes = hours = 0;
@@ -190,7 +190,7 @@ sealed class DurationDialog : Form
         AppSettings.clientBounds = Bounds;
     }
 
-    public decimal GetFirstDuration()
+    public decimal GetStartTime()
     {
         decimal total = startHours.Value * new decimal(3600000) + startMinutes.Value * new decimal(60000) + startSeconds.Value * new decimal(1000) + startMilliseconds.Value;
         // An unchanged sum returns the line's own unrounded time, so a fractional millisecond
@@ -202,7 +202,7 @@ sealed class DurationDialog : Form
         return line.GetStartTime();
     }
 
-    public decimal GetSecondDuration()
+    public decimal GetEndTime()
     {
         decimal total = endHours.Value * new decimal(3600000) + endMinutes.Value * new decimal(60000) + endSeconds.Value * new decimal(1000) + endMilliseconds.Value;
         if (total != initialEnd)

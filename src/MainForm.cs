@@ -1669,7 +1669,7 @@ public sealed class MainForm : Form
                     DialogResult result = dialog.ShowDialog();
                     if (result == DialogResult.Retry || result == DialogResult.OK)
                     {
-                        decimal start = dialog.GetFirstDuration(), end = dialog.GetSecondDuration();
+                        decimal start = dialog.GetStartTime(), end = dialog.GetEndTime();
                         string text = dialog.GetMessageText();
 
                         // A start later than the end reopens the dialog for the same row.
