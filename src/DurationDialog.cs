@@ -106,13 +106,13 @@ sealed class DurationDialog : Form
             // Zero or negative times show as all zeros, since the boxes have no negative range.
             remaining = new decimal(0);
         }
-        startHours.Value = (decimal)hours;
-        startMinutes.Value = (decimal)minutes;
-        startSeconds.Value = (decimal)seconds;
+        startHours.Value = hours;
+        startMinutes.Value = minutes;
+        startSeconds.Value = seconds;
         startMilliseconds.Value = remaining;
         // The baseline is rebuilt from the rounded parts, not taken from the line, so an untouched
         // dialog compares equal in GetStartTime.
-        initialStart = (decimal)hours * new decimal(3600000) + (decimal)minutes * new decimal(60000) + (decimal)seconds * new decimal(1000) + remaining;
+        initialStart = hours * new decimal(3600000) + minutes * new decimal(60000) + seconds * new decimal(1000) + remaining;
         remaining = line.GetEndTime();
         seconds = minutes = hours = 0;
         if (remaining > decimal.Zero)
@@ -156,11 +156,11 @@ sealed class DurationDialog : Form
         {
             remaining = new decimal(0);
         }
-        endHours.Value = (decimal)hours;
-        endMinutes.Value = (decimal)minutes;
-        endSeconds.Value = (decimal)seconds;
+        endHours.Value = hours;
+        endMinutes.Value = minutes;
+        endSeconds.Value = seconds;
         endMilliseconds.Value = remaining;
-        initialEnd = (decimal)hours * new decimal(3600000) + (decimal)minutes * new decimal(60000) + (decimal)seconds * new decimal(1000) + remaining;
+        initialEnd = hours * new decimal(3600000) + minutes * new decimal(60000) + seconds * new decimal(1000) + remaining;
         messageTextBox.Text = line.GetText();
     }
 

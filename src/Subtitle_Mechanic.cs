@@ -382,7 +382,7 @@ internal static class AppSettings
 
                         // C# evaluates the arguments left to right, which matches the X, Y, width,
                         // height write order.
-                        AppSettings.windowBounds = new Rectangle(SettingsFileReader.ReadInt32(), SettingsFileReader.ReadInt32(), Convert.ToInt32(SettingsFileReader.ReadUInt16()), Convert.ToInt32(SettingsFileReader.ReadUInt16()));
+                        AppSettings.windowBounds = new Rectangle(SettingsFileReader.ReadInt32(), SettingsFileReader.ReadInt32(), SettingsFileReader.ReadUInt16(), SettingsFileReader.ReadUInt16());
 
                         AppSettings.frameRate = (DisplayMode)SettingsFileReader.ReadByte();
 
@@ -551,7 +551,7 @@ internal sealed class SubtitleDocument
     /// </summary>
     public void AddScaledLine(UInt32 Frame_TimeOn, UInt32 Frame_TimeOff, String Text)
     {
-        SubtitleLine MyItem = new SubtitleLine(((decimal)Frame_TimeOn / this.frameRate), ((decimal)Frame_TimeOff / this.frameRate), Text);
+        SubtitleLine MyItem = new SubtitleLine(Frame_TimeOn / this.frameRate, Frame_TimeOff / this.frameRate, Text);
 
         this.Lines.Add(MyItem);
 
