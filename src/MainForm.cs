@@ -225,7 +225,6 @@ public sealed class MainForm : Form
         FirstLineBox_SelectedIndexChanged(null, null);
         LastLineBox_SelectedIndexChanged(null, null);
 
-        document = null;
         document = new SubtitleDocument();
 
         statusLabel.Text = StringResources.GetString(2025303173);
@@ -323,8 +322,7 @@ public sealed class MainForm : Form
                             {
                                 if (reader.ReadLine() != string.Empty)
                                 {
-                                    List<string> block = null;
-                                    block = new List<string>();
+                                    List<string> block = new List<string>();
                                     while (!reader.EndOfStream && reader.Peek() != Convert.ToInt32('\r') && reader.Peek() != Convert.ToInt32('\n')) block.Add(reader.ReadLine());
 
                                     if (block.Count > 0)
@@ -548,8 +546,8 @@ public sealed class MainForm : Form
 
                 // Edits applied to the previous file become the list that Redo replays on this
                 // one. The current list starts empty.
-                previousEdits = null; previousEdits = appliedEdits;
-                appliedEdits = null; appliedEdits = new List<TimedItem>();
+                previousEdits = appliedEdits;
+                appliedEdits = new List<TimedItem>();
 
                 // A file that parsed but yielded no lines leaves document null, so every menu
                 // action that checks document stays disabled.
@@ -1161,7 +1159,7 @@ public sealed class MainForm : Form
                 document.ResetTimes();
                 if (AppSettings.autoSave) SaveFile(filePath, document.Format);
                 RefreshGrid(false);
-                appliedEdits = null; appliedEdits = new List<TimedItem>();
+                appliedEdits = new List<TimedItem>();
                 UpdateTimeBoxes();
                 statusLabel.Text = StringResources.GetString(2025300348) + fileName;
             }

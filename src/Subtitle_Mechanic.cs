@@ -589,18 +589,14 @@ internal sealed class SubtitleDocument
     /// </summary>
     public String FormatLine(SubtitleLine CurrentItem, bool StripFormatting)
     {
-        String HTML_Code = string.Empty;
-
-        String StrippedText, FinalText, SubtitleText;
+        String StrippedText, FinalText;
         int Index;
 
         switch (this.Format)
         {
             case SubtitleFormat.SubRip:
 
-                SubtitleText = CurrentItem.GetText();
-
-                StrippedText = SubtitleText.Replace("[b]", HTML_Code).Replace("[/b]", HTML_Code).Replace("[i]", HTML_Code).Replace("[/i]", HTML_Code).Replace("[u]", HTML_Code).Replace("[/u]", HTML_Code).Replace("[U]", HTML_Code).Replace("</font>", HTML_Code);
+                StrippedText = CurrentItem.GetText().Replace("[b]", string.Empty).Replace("[/b]", string.Empty).Replace("[i]", string.Empty).Replace("[/i]", string.Empty).Replace("[u]", string.Empty).Replace("[/u]", string.Empty).Replace("[U]", string.Empty).Replace("</font>", string.Empty);
 
                 // Each closing "</font>" tag is dropped above, and each "<font" tag is removed up
                 // to the first '>' found at least 10 characters after its start. A line needs that
@@ -640,23 +636,23 @@ internal sealed class SubtitleDocument
                     {
                         if (TextArray[i].StartsWith("y:b", AppSettings.textComparison) || TextArray[i].StartsWith("y:i", AppSettings.textComparison) || TextArray[i].StartsWith("y:u", AppSettings.textComparison) || TextArray[i].StartsWith("Y:b", AppSettings.textComparison) || TextArray[i].StartsWith("Y:i", AppSettings.textComparison))
                         {
-                            TextArray[i] = HTML_Code;
+                            TextArray[i] = string.Empty;
                         }
                     }
                 }
 
                 if (StripFormatting)
                 {
-                    FinalText = String.Join(HTML_Code, TextArray).Replace('|', ' ');
+                    FinalText = String.Join(string.Empty, TextArray).Replace('|', ' ');
                 }
                 else
                 {
-                    FinalText = String.Join(HTML_Code, TextArray).Replace("<br />", Environment.NewLine);
+                    FinalText = String.Join(string.Empty, TextArray).Replace("<br />", Environment.NewLine);
                 }
                 break;
 
             default:
-                FinalText = HTML_Code;
+                FinalText = string.Empty;
                 break;
         }
         return FinalText;
@@ -672,8 +668,6 @@ internal sealed class SubtitleDocument
         {
             SubtitleLine MyLine = this.Lines[Index];
             MyLine.SetStartTime(MyLine.GetStartTime() - TimeInMilliseconds);
-
-            MyLine = this.Lines[Index];
             MyLine.SetEndTime(MyLine.GetEndTime() - TimeInMilliseconds);
         }
     }
@@ -684,8 +678,6 @@ internal sealed class SubtitleDocument
         {
             SubtitleLine MyLine = this.Lines[Index];
             MyLine.SetStartTime(MyLine.GetStartTime() + TimeInMilliseconds);
-
-            MyLine = this.Lines[Index];
             MyLine.SetEndTime(MyLine.GetEndTime() + TimeInMilliseconds);
         }
     }
