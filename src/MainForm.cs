@@ -1071,7 +1071,7 @@ public sealed class MainForm : Form
         if (document.Count > 0)
         {
             // Starts from the smallest decimal so the first start is never counted.
-            decimal previous = new decimal(-1, -1, -1, true, 0);
+            decimal previous = decimal.MinValue;
             for (int i = 0; i < document.Count; i++)
             {
                 // Each start must be strictly greater than the previous end, and each end strictly
