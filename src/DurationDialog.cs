@@ -272,32 +272,32 @@ sealed class DurationDialog : Form
         buttonPanel.Controls.Add(okButton);
         buttonPanel.Dock = DockStyle.Bottom;
         buttonPanel.Location = new Point(0, 162);
-        buttonPanel.Name = StringResources.lp(2025302262);
+        buttonPanel.Name = StringResources.GetString(2025302262);
         buttonPanel.Padding = new Padding(12, 7, 0, 0);
         buttonPanel.Size = new Size(484, 50);
         buttonPanel.TabIndex = 0;
         cancelButton.DialogResult = DialogResult.Cancel;
         cancelButton.Location = new Point(15, 10);
-        cancelButton.Name = StringResources.lp(2025302247);
+        cancelButton.Name = StringResources.GetString(2025302247);
         cancelButton.Size = new Size(90, 26);
         cancelButton.TabIndex = 0;
-        cancelButton.Text = StringResources.lp(2025302231);
+        cancelButton.Text = StringResources.GetString(2025302231);
         cancelButton.UseVisualStyleBackColor = true;
         retryButton.DialogResult = DialogResult.Retry;
         retryButton.Location = new Point(114, 10);
         retryButton.Margin = new Padding(6, 3, 3, 3);
-        retryButton.Name = StringResources.lp(2025302218);
+        retryButton.Name = StringResources.GetString(2025302218);
         retryButton.Size = new Size(130, 26);
         retryButton.TabIndex = 1;
-        retryButton.Text = StringResources.lp(2025303867);
+        retryButton.Text = StringResources.GetString(2025303867);
         retryButton.UseVisualStyleBackColor = true;
         okButton.DialogResult = DialogResult.OK;
         okButton.Location = new Point(253, 10);
         okButton.Margin = new Padding(6, 3, 3, 3);
-        okButton.Name = StringResources.lp(2025303847);
+        okButton.Name = StringResources.GetString(2025303847);
         okButton.Size = new Size(110, 26);
         okButton.TabIndex = 2;
-        okButton.Text = StringResources.lp(2025303829);
+        okButton.Text = StringResources.GetString(2025303829);
         okButton.UseVisualStyleBackColor = true;
         messageTextBox.BackColor = Color.White;
         messageTextBox.BorderStyle = BorderStyle.None;
@@ -305,7 +305,7 @@ sealed class DurationDialog : Form
         messageTextBox.ForeColor = Color.Black;
         messageTextBox.Location = new Point(0, 54);
         messageTextBox.Multiline = true;
-        messageTextBox.Name = StringResources.lp(2025303813);
+        messageTextBox.Name = StringResources.GetString(2025303813);
         messageTextBox.ScrollBars = ScrollBars.Both;
         messageTextBox.Size = new Size(484, 107);
         messageTextBox.TabIndex = 0;
@@ -313,14 +313,14 @@ sealed class DurationDialog : Form
         bottomSeparator.AutoEllipsis = true;
         bottomSeparator.Dock = DockStyle.Bottom;
         bottomSeparator.Location = new Point(0, 161);
-        bottomSeparator.Name = StringResources.lp(2025303930);
+        bottomSeparator.Name = StringResources.GetString(2025303930);
         bottomSeparator.Size = new Size(484, 1);
         bottomSeparator.TabIndex = 25;
         bottomSeparator.TextAlign = ContentAlignment.MiddleLeft;
         topSeparator.AutoEllipsis = true;
         topSeparator.Dock = DockStyle.Top;
         topSeparator.Location = new Point(0, 53);
-        topSeparator.Name = StringResources.lp(2025303913);
+        topSeparator.Name = StringResources.GetString(2025303913);
         topSeparator.Size = new Size(484, 1);
         topSeparator.TabIndex = 27;
         topSeparator.TextAlign = ContentAlignment.MiddleLeft;
@@ -347,16 +347,16 @@ sealed class DurationDialog : Form
         timePanel.Controls.Add(endMillisecondsLabel);
         timePanel.Dock = DockStyle.Top;
         timePanel.Location = new Point(0, 1);
-        timePanel.Name = StringResources.lp(2025303900);
+        timePanel.Name = StringResources.GetString(2025303900);
         timePanel.Padding = new Padding(4, 0, 0, 4);
         timePanel.Size = new Size(484, 52);
         timePanel.TabIndex = 26;
         startLabel.Location = new Point(4, 8);
         startLabel.Margin = new Padding(0, 8, 3, 0);
-        startLabel.Name = StringResources.lp(2025303885);
+        startLabel.Name = StringResources.GetString(2025303885);
         startLabel.Size = new Size(80, 13);
         startLabel.TabIndex = 34;
-        startLabel.Text = StringResources.lp(2025303874);
+        startLabel.Text = StringResources.GetString(2025303874);
         startHours.BackColor = Color.White;
         startHours.ForeColor = Color.Black;
         startHours.Location = new Point(90, 4);
@@ -368,17 +368,17 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        startHours.Name = StringResources.lp(2025303980);
+        startHours.Name = StringResources.GetString(2025303980);
         startHours.Size = new Size(38, 20);
         startHours.TabIndex = 26;
         startHoursLabel.AutoSize = true;
         startHoursLabel.ForeColor = Color.Black;
         startHoursLabel.Location = new Point(128, 8);
         startHoursLabel.Margin = new Padding(0, 8, 0, 0);
-        startHoursLabel.Name = StringResources.lp(2025303965);
+        startHoursLabel.Name = StringResources.GetString(2025303965);
         startHoursLabel.Size = new Size(16, 13);
         startHoursLabel.TabIndex = 18;
-        startHoursLabel.Text = StringResources.lp(2025303954);
+        startHoursLabel.Text = StringResources.GetString(2025303954);
         startMinutes.BackColor = Color.White;
         startMinutes.ForeColor = Color.Black;
         startMinutes.Location = new Point(147, 4);
@@ -390,16 +390,16 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        startMinutes.Name = StringResources.lp(2025303941);
+        startMinutes.Name = StringResources.GetString(2025303941);
         startMinutes.Size = new Size(38, 20);
         startMinutes.TabIndex = 27;
         startMinutesLabel.AutoSize = true;
         startMinutesLabel.Location = new Point(185, 8);
         startMinutesLabel.Margin = new Padding(0, 8, 0, 0);
-        startMinutesLabel.Name = StringResources.lp(2025304053);
+        startMinutesLabel.Name = StringResources.GetString(2025304053);
         startMinutesLabel.Size = new Size(23, 13);
         startMinutesLabel.TabIndex = 19;
-        startMinutesLabel.Text = StringResources.lp(2025304037);
+        startMinutesLabel.Text = StringResources.GetString(2025304037);
         startSeconds.BackColor = Color.White;
         startSeconds.ForeColor = Color.Black;
         startSeconds.Location = new Point(211, 4);
@@ -411,16 +411,16 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        startSeconds.Name = StringResources.lp(2025304031);
+        startSeconds.Name = StringResources.GetString(2025304031);
         startSeconds.Size = new Size(38, 20);
         startSeconds.TabIndex = 28;
         startSecondsLabel.AutoSize = true;
         startSecondsLabel.Location = new Point(249, 8);
         startSecondsLabel.Margin = new Padding(0, 8, 0, 0);
-        startSecondsLabel.Name = StringResources.lp(2025304015);
+        startSecondsLabel.Name = StringResources.GetString(2025304015);
         startSecondsLabel.Size = new Size(24, 13);
         startSecondsLabel.TabIndex = 20;
-        startSecondsLabel.Text = StringResources.lp(2025303615);
+        startSecondsLabel.Text = StringResources.GetString(2025303615);
         startMilliseconds.BackColor = Color.White;
         startMilliseconds.ForeColor = Color.Black;
         startMilliseconds.Location = new Point(276, 4);
@@ -432,23 +432,23 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        startMilliseconds.Name = StringResources.lp(2025303601);
+        startMilliseconds.Name = StringResources.GetString(2025303601);
         startMilliseconds.Size = new Size(45, 20);
         startMilliseconds.TabIndex = 29;
         startMillisecondsLabel.AutoSize = true;
         timePanel.SetFlowBreak(startMillisecondsLabel, true);
         startMillisecondsLabel.Location = new Point(321, 8);
         startMillisecondsLabel.Margin = new Padding(0, 8, 3, 0);
-        startMillisecondsLabel.Name = StringResources.lp(2025303590);
+        startMillisecondsLabel.Name = StringResources.GetString(2025303590);
         startMillisecondsLabel.Size = new Size(20, 13);
         startMillisecondsLabel.TabIndex = 21;
-        startMillisecondsLabel.Text = StringResources.lp(2025303574);
+        startMillisecondsLabel.Text = StringResources.GetString(2025303574);
         endLabel.Location = new Point(4, 32);
         endLabel.Margin = new Padding(0, 8, 3, 0);
-        endLabel.Name = StringResources.lp(2025303561);
+        endLabel.Name = StringResources.GetString(2025303561);
         endLabel.Size = new Size(80, 13);
         endLabel.TabIndex = 35;
-        endLabel.Text = StringResources.lp(2025303676);
+        endLabel.Text = StringResources.GetString(2025303676);
         endHours.BackColor = Color.White;
         endHours.ForeColor = Color.Black;
         endHours.Location = new Point(90, 28);
@@ -460,17 +460,17 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        endHours.Name = StringResources.lp(2025303660);
+        endHours.Name = StringResources.GetString(2025303660);
         endHours.Size = new Size(38, 20);
         endHours.TabIndex = 30;
         endHoursLabel.AutoSize = true;
         endHoursLabel.ForeColor = Color.Black;
         endHoursLabel.Location = new Point(128, 32);
         endHoursLabel.Margin = new Padding(0, 8, 0, 0);
-        endHoursLabel.Name = StringResources.lp(2025303645);
+        endHoursLabel.Name = StringResources.GetString(2025303645);
         endHoursLabel.Size = new Size(16, 13);
         endHoursLabel.TabIndex = 22;
-        endHoursLabel.Text = StringResources.lp(2025303954);
+        endHoursLabel.Text = StringResources.GetString(2025303954);
         endMinutes.BackColor = Color.White;
         endMinutes.ForeColor = Color.Black;
         endMinutes.Location = new Point(147, 28);
@@ -482,16 +482,16 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        endMinutes.Name = StringResources.lp(2025303634);
+        endMinutes.Name = StringResources.GetString(2025303634);
         endMinutes.Size = new Size(38, 20);
         endMinutes.TabIndex = 31;
         endMinutesLabel.AutoSize = true;
         endMinutesLabel.Location = new Point(185, 32);
         endMinutesLabel.Margin = new Padding(0, 8, 0, 0);
-        endMinutesLabel.Name = StringResources.lp(2025303618);
+        endMinutesLabel.Name = StringResources.GetString(2025303618);
         endMinutesLabel.Size = new Size(23, 13);
         endMinutesLabel.TabIndex = 23;
-        endMinutesLabel.Text = StringResources.lp(2025304037);
+        endMinutesLabel.Text = StringResources.GetString(2025304037);
         endSeconds.BackColor = Color.White;
         endSeconds.ForeColor = Color.Black;
         endSeconds.Location = new Point(211, 28);
@@ -503,16 +503,16 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        endSeconds.Name = StringResources.lp(2025303730);
+        endSeconds.Name = StringResources.GetString(2025303730);
         endSeconds.Size = new Size(38, 20);
         endSeconds.TabIndex = 32;
         endSecondsLabel.AutoSize = true;
         endSecondsLabel.Location = new Point(249, 32);
         endSecondsLabel.Margin = new Padding(0, 8, 0, 0);
-        endSecondsLabel.Name = StringResources.lp(2025303714);
+        endSecondsLabel.Name = StringResources.GetString(2025303714);
         endSecondsLabel.Size = new Size(24, 13);
         endSecondsLabel.TabIndex = 24;
-        endSecondsLabel.Text = StringResources.lp(2025303615);
+        endSecondsLabel.Text = StringResources.GetString(2025303615);
         endMilliseconds.BackColor = Color.White;
         endMilliseconds.ForeColor = Color.Black;
         endMilliseconds.Location = new Point(276, 28);
@@ -524,16 +524,16 @@ sealed class DurationDialog : Form
             0,
             0
         });
-        endMilliseconds.Name = StringResources.lp(2025303698);
+        endMilliseconds.Name = StringResources.GetString(2025303698);
         endMilliseconds.Size = new Size(45, 20);
         endMilliseconds.TabIndex = 33;
         endMillisecondsLabel.AutoSize = true;
         endMillisecondsLabel.Location = new Point(321, 32);
         endMillisecondsLabel.Margin = new Padding(0, 8, 3, 0);
-        endMillisecondsLabel.Name = StringResources.lp(2025303683);
+        endMillisecondsLabel.Name = StringResources.GetString(2025303683);
         endMillisecondsLabel.Size = new Size(20, 13);
         endMillisecondsLabel.TabIndex = 25;
-        endMillisecondsLabel.Text = StringResources.lp(2025303574);
+        endMillisecondsLabel.Text = StringResources.GetString(2025303574);
         AutoScaleDimensions = new SizeF(6f, 13f);
         AutoScaleMode = AutoScaleMode.Font;
         BackColor = Color.DimGray;
@@ -549,11 +549,11 @@ sealed class DurationDialog : Form
         MaximizeBox = false;
         MinimizeBox = false;
         MinimumSize = new Size(500, 200);
-        Name = StringResources.lp(2025303795);
+        Name = StringResources.GetString(2025303795);
         Padding = new Padding(0, 1, 0, 0);
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.Manual;
-        Text = StringResources.lp(2025303776);
+        Text = StringResources.GetString(2025303776);
         FormClosing += OnFormClosing;
         Shown += OnShown;
         buttonPanel.ResumeLayout(false);

@@ -17,8 +17,4 @@ static class StringResources
   };
 
   public static string GetString(int id) => formatStrings.TryGetValue(id, out string value) ? value : "#" + id;
-
-  public static string Get(int id) => GetString(id);
-
-  public static string lp(int id) => GetString(id);
 }
