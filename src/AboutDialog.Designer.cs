@@ -198,8 +198,8 @@ partial class AboutDialog
     SizeGripStyle = SizeGripStyle.Hide;
     StartPosition = FormStartPosition.CenterParent;
     Text = StringResources.GetString(2025302158);
-    Shown += btnOK_Shown;
-    SizeChanged += FormInfo_SizeChanged;
+    Shown += AboutDialog_Shown;
+    SizeChanged += AboutDialog_SizeChanged;
     pnlMain.ResumeLayout(false);
     tabControl.ResumeLayout(false);
     tabInfo.ResumeLayout(false);

@@ -20,10 +20,10 @@ public sealed partial class AboutDialog: Form
   }
 
   // Focus the main panel
-  void btnOK_Shown(object sender, EventArgs e) => pnlMain.Focus();
+  void AboutDialog_Shown(object sender, EventArgs e) => pnlMain.Focus();
 
   // Redraw the form to update the heading position
-  void FormInfo_SizeChanged(object sender, EventArgs e) => Refresh();
+  void AboutDialog_SizeChanged(object sender, EventArgs e) => Refresh();
 
   // Open the project page links on click
   void rtbThis_LinkClicked(object sender, LinkClickedEventArgs e) => LinkActions.OpenLink(e.LinkText, true);
