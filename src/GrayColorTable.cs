@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 /// <summary>
 /// Gray scheme for menus and drop-downs. Silver is the bar and pressed base, WhiteSmoke the

@@ -5,11 +5,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Collections;
 using System.Text;
-using System.Resources;
 using System.ComponentModel;
-using System.Diagnostics;
-using System.Runtime.CompilerServices;
-using System.Security.Permissions;
 
 /// <summary>
 /// Dialog that collects a source and a target frame rate. It only exposes the raw trimmed texts,
