@@ -46,13 +46,13 @@ sealed class DurationDialog : Form
         line = subtitleLine;
         // A zero width means no bounds have been saved yet, so the dialog centres on its parent.
         // Otherwise the last closed size and position are reused.
-        if (AppSettings.clientBounds.Width == 0)
+        if (AppSettings.editDialogBounds.Width == 0)
         {
             StartPosition = FormStartPosition.CenterParent;
         }
         else
         {
-            Bounds = AppSettings.clientBounds;
+            Bounds = AppSettings.editDialogBounds;
         }
         decimal remaining = line.GetStartTime();
         int hours = 0;
@@ -187,7 +187,7 @@ sealed class DurationDialog : Form
     {
         // Saved on every close, whatever the result, so the next dialog reopens where this one
         // was.
-        AppSettings.clientBounds = Bounds;
+        AppSettings.editDialogBounds = Bounds;
     }
 
     public decimal GetStartTime()

@@ -300,7 +300,7 @@ internal static class AppSettings
     public static decimal maxDuration = 359999999M;
     public static decimal timeEpsilon = 0.0001M;
     public static StringComparison textComparison = StringComparison.OrdinalIgnoreCase;
-    public static Rectangle clientBounds;
+    public static Rectangle editDialogBounds;
     public static bool autoSave = true;
     public static bool backupOnOpen = true;
     public static bool showToolTips = true;

@@ -112,7 +112,7 @@ public abstract class FormTest : IDisposable
     AppSettings.frameRate = DisplayMode.NTSC24;
     AppSettings.encoding = Encoding.Default;
     AppSettings.windowBounds = new Rectangle(200, 100, 600, 394);
-    AppSettings.clientBounds = Rectangle.Empty;
+    AppSettings.editDialogBounds = Rectangle.Empty;
   }
 
   protected string Write(string name, string text)
